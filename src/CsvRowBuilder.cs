@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 internal sealed class CsvRowBuilder
 {
-    private static readonly char[] s_specialCharacters = new[] { '"', '\r', '\n' };
+    private static readonly char[] s_specialCharacters = new[] { '"', '\r', '\n', ',' };
     private static readonly char[] s_atSpecialCharacters = new[] { '=', '+', '-', '@' };
     private readonly List<string> values = new();
 

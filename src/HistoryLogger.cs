@@ -38,7 +38,7 @@ sealed class HistoryLogger
 
     static bool IsEnabled()
     {
-        using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AppInfo.FormatIdentifierFour()))
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software" + AppInfo.FormatIdentifierFour()))
         {
             object diag = key?.GetValue(ResourceStrings.Lookup(-1292008461), 0);
             return diag == null

@@ -1,4 +1,5 @@
 using SimplyFile.History;
+using System.Collections.Generic;
 using System.Data;
 
 internal sealed class HistoryStorage
@@ -58,6 +59,44 @@ internal sealed class HistoryStorage
             cmd.AddParameter("time_zone_offset", historyEntry.TimeZoneOffset);
             _ = cmd.ExecuteNonQuery();
         }
+    }
+
+    internal static IList<Entry> GetEntries()
+    {
+        List<Entry> entries = new List<Entry>();
+        using (IDbConnection cnxn = AppDatabase.OpenConnection())
+        using (IDbCommand cmd = cnxn.CreateCommand())
+        {
+            cmd.CommandText = "SELECT id, entry_date, message_date, entry_type, sender_name, sender_email, to_line, cc_line, subject, "
+                                + "folder_path, folder_id, store_id, orig_folder_path, orig_folder_id, message_id, time_zone_offset "
+                                + "FROM history ORDER BY entry_date DESC, id DESC";
+            using (IDataReader reader = cmd.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    entries.Add(new Entry()
+                    {
+                        Id = (int)GetDbValueOrDefault<long>(reader, 0),
+                        EntryDate = GetDbDateTime(reader, 1),
+                        MessageDate = GetDbDateTime(reader, 2),
+                        EntryType = reader[3] as string,
+                        SenderName = reader[4] as string,
+                        SenderEmail = reader[5] as string,
+                        ToLine = reader[6] as string,
+                        CcLine = reader[7] as string,
+                        Subject = reader[8] as string,
+                        FolderPath = reader[9] as string,
+                        FolderId = reader[10] as string,
+                        StoreId = reader[11] as string,
+                        OrigFolderPath = reader[12] as string,
+                        OrigFolderId = reader[13] as string,
+                        MessageId = reader[14] as string,
+                        TimeZoneOffset = GetDbValueOrDefault<int>(reader, 15)
+                    });
+                }
+            }
+        }
+        return entries;
     }
 
     private static System.DateTime GetDbDateTime(System.Data.IDataReader reader, int i)

@@ -5,7 +5,7 @@ internal sealed class RegistrySettings : RegistryBackedSettings
     private string _title;
     private int _level;
 
-    internal RegistrySettings(bool init = false) : base(Registry.CurrentUser, AppInfo.FormatIdentifierFour())
+    internal RegistrySettings(bool init = false) : base(Registry.CurrentUser, "Software" + AppInfo.FormatIdentifierFour())
     {
         RegisterValue<string>("FolderName",
             false,

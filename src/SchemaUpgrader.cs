@@ -57,8 +57,7 @@ internal sealed class SchemaUpgrader
 	{
 		using (IDbCommand cmd = conn.CreateCommand())
 		{
-			cmd.CommandText = @"PRAGMA user_version = :curDatabaseVersion;";
-			DbCommandExtensions.AddParameter(cmd, @"curDatabaseVersion", curDatabaseVersion);
+			cmd.CommandText = string.Format(CultureInfo.InvariantCulture, "PRAGMA user_version = {0};", curDatabaseVersion);
 			cmd.ExecuteNonQuery();
 		}
 	}

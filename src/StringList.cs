@@ -10,7 +10,7 @@ internal sealed class StringList : IMigrationSource
         return _entries;
     }
 
-    public int ItemCount => GetItems().Count;
+    public int ItemCount() => GetItems().Count;
 
     public IEnumerable<string> SkipItems(int skip)
     {
