@@ -2,20 +2,20 @@ using Microsoft.Win32;
 
 internal sealed class RegistrySettings : RegistryBackedSettings
 {
-    private string _title;
-    private int _level;
+    private string _folderName;
+    private int _maxRows;
 
     internal RegistrySettings(bool init = false) : base(Registry.CurrentUser, "Software" + AppInfo.FormatIdentifierFour())
     {
         RegisterValue<string>("FolderName",
             false,
-            Getter_Title,
-            s => SetTitle(s),
+            Getter_FolderName,
+            s => SetFolderName(s),
             string.Empty);
         RegisterValue<int>("MaxRows",
             false,
-            Getter_Level,
-            Setter_Level,
+            Getter_MaxRows,
+            Setter_MaxRows,
             0);
 
         if (init)
@@ -24,24 +24,24 @@ internal sealed class RegistrySettings : RegistryBackedSettings
         }
     }
 
-    internal string GetTitle()
+    internal string GetFolderName()
     {
-        return _title;
+        return _folderName;
     }
 
-    internal void SetTitle(string value)
+    internal void SetFolderName(string value)
     {
-        _title = value;
+        _folderName = value;
     }
 
-    internal int GetLevel()
+    internal int GetMaxRows()
     {
-        return _level;
+        return _maxRows;
     }
 
-    internal void SetLevel(int value)
+    internal void SetMaxRows(int value)
     {
-        _level = value;
+        _maxRows = value;
     }
 
     public override bool Equals(object obj)
@@ -55,28 +55,28 @@ internal sealed class RegistrySettings : RegistryBackedSettings
     {
         return !(other is null) &&
             ((object)this == other ||
-                (GetLevel() == other.GetLevel() &&
-                 GetTitle() == other.GetTitle()));
+                (GetMaxRows() == other.GetMaxRows() &&
+                 GetFolderName() == other.GetFolderName()));
     }
 
     public override int GetHashCode()
     {
-        return GetLevel() ^
-            GetTitle().GetHashCode();
+        return GetMaxRows() ^
+            GetFolderName().GetHashCode();
     }
 
-    private string Getter_Title()
+    private string Getter_FolderName()
     {
-        return GetTitle();
+        return GetFolderName();
     }
 
-    private int Getter_Level()
+    private int Getter_MaxRows()
     {
-        return GetLevel();
+        return GetMaxRows();
     }
 
-    private void Setter_Level(int value)
+    private void Setter_MaxRows(int value)
     {
-        SetLevel(value);
+        SetMaxRows(value);
     }
 }

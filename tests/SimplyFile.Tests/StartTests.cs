@@ -72,8 +72,8 @@ public class StartTests
     public void RegistrySettingsComeBackInANewInstance()
     {
         RegistrySettings saved = new RegistrySettings();
-        saved.SetTitle("Projects");
-        saved.SetLevel(250);
+        saved.SetFolderName("Projects");
+        saved.SetMaxRows(250);
         saved.SaveValues();
 
         Assert.Equal(saved, new RegistrySettings(true));
