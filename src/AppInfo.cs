@@ -50,22 +50,22 @@ internal static class AppInfo
 		buildLabel = value;
 	}
 
-	internal static string FormatIdentifierOne()
+	internal static string FormatProductKeyPath()
 	{
 		return string.Format(CultureInfo.InvariantCulture, "\\{0}\\{1}", GetCompanyName(), GetProductName());
 	}
 
-	internal static string FormatIdentifierTwo()
+	internal static string FormatOriginalProductKeyPath()
 	{
 		return string.Format(CultureInfo.InvariantCulture, "\\{0}\\{1}_Original", GetCompanyName(), GetProductName());
 	}
 
-	internal static string FormatIdentifierThree()
+	internal static string FormatTempProductKeyPath()
 	{
 		return string.Format(CultureInfo.InvariantCulture, "\\{0}\\{1}_Temp", GetCompanyName(), GetProductName());
 	}
 
-	internal static string FormatIdentifierFour()
+	internal static string FormatSettingsKeyPath()
 	{
 		return string.Format(CultureInfo.InvariantCulture, "\\{0}\\{1}File", GetCompanyName(), GetProductName());
 	}

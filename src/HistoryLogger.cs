@@ -38,7 +38,7 @@ sealed class HistoryLogger
 
     static bool IsEnabled()
     {
-        using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software" + AppInfo.FormatIdentifierFour()))
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software" + AppInfo.FormatSettingsKeyPath()))
         {
             object diag = key?.GetValue(ResourceStrings.Lookup(-1292008461), 0);
             return diag == null

@@ -5,7 +5,7 @@ internal sealed class RegistrySettings : RegistryBackedSettings
     private string _folderName;
     private int _maxRows;
 
-    internal RegistrySettings(bool init = false) : base(Registry.CurrentUser, "Software" + AppInfo.FormatIdentifierFour())
+    internal RegistrySettings(bool init = false) : base(Registry.CurrentUser, "Software" + AppInfo.FormatSettingsKeyPath())
     {
         RegisterValue<string>("FolderName",
             false,
