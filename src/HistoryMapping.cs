@@ -30,13 +30,13 @@ internal static class HistoryMapping
 		return entry;
 	}
 
-	internal static string BuildKeyOne(string folderName, string itemName)
+	internal static string BuildMoveConflictKey(string folderName, string itemName)
 	{
 		return "When moving this message to the folder \"" + folderName
 			+ "\", there was already an item in the folder named \"" + itemName;
 	}
 
-	internal static string BuildKeyTwo(string folderName, string itemName)
+	internal static string BuildFolderConflictKey(string folderName, string itemName)
 	{
 		return "When moving this message, this folder \"" + folderName
 			+ "\", there was already an item in the folder named \"" + itemName;
