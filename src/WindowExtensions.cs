@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;
-using ZalvaNo.UI;
+using SimplyFile.UI;
 using HW = System.Windows.Interop;
 
 static class WindowExtensions

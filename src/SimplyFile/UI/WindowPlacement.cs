@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
 
-namespace ZalvaNo.UI
+namespace SimplyFile.UI
 {
     internal static class WindowPlacement
     {
