@@ -20,8 +20,7 @@ internal static class DateRangeHelpers
 
     internal static DateTime DayStart(DateTime dt)
     {
-        DateTime now = dt;
-        return TruncateToDay(now);
+        return TruncateToDay(dt);
     }
 
     internal static DateTime StartOfWeek(DateTime dt)
@@ -43,8 +42,7 @@ internal static class DateRangeHelpers
 
     internal static DateTime WeekStart(DateTime dt)
     {
-        DateTime now = dt;
-        return StartOfWeek(now);
+        return StartOfWeek(dt);
     }
 
     internal static DateTime StartOfMonth(DateTime dt)
@@ -94,8 +92,7 @@ internal static class DateRangeHelpers
 
     internal static DateTime NextDay(DateTime dt)
     {
-        DateTime now = dt;
-        return StartOfNextDay(now);
+        return StartOfNextDay(dt);
     }
 }
 
