@@ -54,7 +54,7 @@ internal sealed class RegistrySettings : RegistryBackedSettings
     public bool IsSameAs(RegistrySettings other)
     {
         return !(other is null) &&
-            ((object)this == other ||
+            (this == other ||
                 (GetMaxRows() == other.GetMaxRows() &&
                  GetFolderName() == other.GetFolderName()));
     }

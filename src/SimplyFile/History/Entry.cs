@@ -46,7 +46,7 @@ namespace SimplyFile.History
             Entry other = obj as Entry;
             if (other == null)
                 return false;
-            if ((object)this == obj)
+            if (this == obj)
                 return true;
 
             return Id == other.Id
