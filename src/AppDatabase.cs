@@ -7,7 +7,7 @@ static class AppDatabase
 
 	static AppDatabase()
 	{
-		dbVersions = SettingsBootstrap.CreateSettings();
+		dbVersions = SchemaVersions.Create();
 		SetDbPath(AppInfo.GetDataFilePath("history.sfdn", true));
 	}
 

@@ -1,6 +1,6 @@
-internal static class SettingsBootstrap
+internal static class SchemaVersions
 {
-	internal static IMigrationSource CreateSettings()
+	internal static IMigrationSource Create()
 	{
 		StringList versions = new StringList();
 		versions.GetItems().Add(@"PRAGMA user_version;");
