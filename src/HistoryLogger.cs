@@ -21,14 +21,14 @@ sealed class HistoryLogger
 
     static string FormatEntry(Entry entry)
     {
-        var info = new CsvRowBuilder();
-        info.AddValue(entry.EntryDateLocal);
-        info.AddValue(entry.SenderName);
-        info.AddValue(entry.Subject);
-        info.AddValue(entry.FolderPath);
-        info.AddValue(entry.ToLine);
+        var row = new CsvRowBuilder();
+        row.AddValue(entry.EntryDateLocal);
+        row.AddValue(entry.SenderName);
+        row.AddValue(entry.Subject);
+        row.AddValue(entry.FolderPath);
+        row.AddValue(entry.ToLine);
 
-        return info.Build();
+        return row.Build();
     }
 
     static string GetHeader()
@@ -40,10 +40,10 @@ sealed class HistoryLogger
     {
         using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software" + AppInfo.FormatSettingsKeyPath()))
         {
-            object diag = key?.GetValue(ResourceStrings.Lookup(-1292008461), 0);
-            return diag == null
+            object value = key?.GetValue(ResourceStrings.Lookup(-1292008461), 0);
+            return value == null
                 ? false
-                : diag.Equals(1);
+                : value.Equals(1);
         }
     }
 

@@ -53,11 +53,11 @@ internal sealed class SchemaUpgrader
 		return curDatabaseVersion;
 	}
 
-	static void UpdateVersion(IDbConnection conn, int curDatabaseVersion)
+	static void UpdateVersion(IDbConnection conn, int version)
 	{
 		using (IDbCommand cmd = conn.CreateCommand())
 		{
-			cmd.CommandText = string.Format(CultureInfo.InvariantCulture, "PRAGMA user_version = {0};", curDatabaseVersion);
+			cmd.CommandText = string.Format(CultureInfo.InvariantCulture, "PRAGMA user_version = {0};", version);
 			cmd.ExecuteNonQuery();
 		}
 	}
