@@ -69,7 +69,7 @@ internal sealed class HistoryStorage
         {
             cmd.CommandText = "SELECT id, entry_date, message_date, entry_type, sender_name, sender_email, to_line, cc_line, subject, "
                                 + "folder_path, folder_id, store_id, orig_folder_path, orig_folder_id, message_id, time_zone_offset "
-                                + "FROM history ORDER BY entry_date DESC, id DESC";
+                                + "FROM history ORDER BY julianday(entry_date) DESC, id DESC";
             using (IDataReader reader = cmd.ExecuteReader())
             {
                 while (reader.Read())

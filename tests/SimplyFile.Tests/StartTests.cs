@@ -28,6 +28,9 @@ public class StartTests
     {
         EntryTransfer first = Filed("first");
         EntryTransfer second = Filed("second");
+        DateTime next = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc).AddSeconds(1);
+        first.EntryDate = next.ToFileTimeUtc();
+        second.EntryDate = next.AddMilliseconds(500).ToFileTimeUtc();
         start.SaveEntry(first);
         start.SaveEntry(second);
 
